@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class ButtonDisableRB : MonoBehaviour {
+
+    public GameObject AttackR;
+    public GameObject BlockR;
+    public GameObject LeftR;
+    public GameObject JumpR;
+    public GameObject RightR;
+    public GameObject ProjectileR;
+    // Use this for initialization
+    void Start () {
+        AttackR.SetActive(true);
+        BlockR.SetActive(true);
+        RightR.SetActive(true);
+        LeftR.SetActive(true);
+        RightR.SetActive(true);
+        JumpR.SetActive(true);
+        ProjectileR.SetActive(true);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (PlayerBluetooth.CooldownAttackRed)
+        {
+            AttackR.SetActive(false);
+        }
+        else
+        {
+            AttackR.SetActive(true);
+        }
+
+        if (PlayerBluetooth.CooldownBlockRed)
+        {
+            BlockR.SetActive(false);
+        }
+        else
+        {
+            BlockR.SetActive(true);
+        }
+
+        if (PlayerBluetooth.CooldownWalkLRed)
+        {
+            LeftR.SetActive(false);
+        }
+        else
+        {
+            LeftR.SetActive(true);
+        }
+
+        if (PlayerBluetooth.CooldownWalkRRed)
+        {
+            RightR.SetActive(false);
+        }
+        else
+        {
+            RightR.SetActive(true);
+        }
+
+        if (PlayerBluetooth.CooldownProjectRed)
+        {
+            ProjectileR.SetActive(false);
+        }
+        else
+        {
+            ProjectileR.SetActive(true);
+        }
+
+
+        if (PlayerBluetooth.CooldownJumpRed)
+        {
+            JumpR.SetActive(false);
+        }
+        else
+        {
+            JumpR.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ScreenRotation : MonoBehaviour
+{
+    void Start()
+        {
+          Screen.orientation = ScreenOrientation.LandscapeLeft;
+        }
+ 
+}
