@@ -21,7 +21,7 @@ public class ButtonDisableGB : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	    if(PlayerBluetooth.CooldownAttackGreen)
+	    if(PlayerGreenClean.CooldownAttackG)
         {
             AttackG.SetActive(false);
         }
@@ -30,7 +30,7 @@ public class ButtonDisableGB : MonoBehaviour {
             AttackG.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownBlockGreen)
+        if (PlayerGreenClean.CooldownBlockG)
         {
             BlockG.SetActive(false);
         }
@@ -39,7 +39,7 @@ public class ButtonDisableGB : MonoBehaviour {
             BlockG.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownWalkLGreen)
+        if (PlayerGreenClean.CooldownWalkLG)
         {
             LeftG.SetActive(false);
         }
@@ -48,7 +48,7 @@ public class ButtonDisableGB : MonoBehaviour {
             LeftG.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownWalkRGreen)
+        if (PlayerGreenClean.CooldownWalkRG)
         {
             RightG.SetActive(false);
         }
@@ -57,7 +57,7 @@ public class ButtonDisableGB : MonoBehaviour {
             RightG.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownProjectGreen)
+        if (ProjectileGreenClean.CooldownProjectG)
         {
             ProjectileG.SetActive(false);
         }
@@ -66,7 +66,7 @@ public class ButtonDisableGB : MonoBehaviour {
             ProjectileG.SetActive(true);
         }
         
-        if(PlayerBluetooth.CooldownJumpGreen)
+        if(PlayerGreenClean.CooldownJumpG)
         {
             JumpG.SetActive(false);
         }

@@ -21,7 +21,7 @@ public class ButtonDisableRB : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (PlayerBluetooth.CooldownAttackRed)
+        if (PlayerRedClean.CooldownAttackR)
         {
             AttackR.SetActive(false);
         }
@@ -30,7 +30,7 @@ public class ButtonDisableRB : MonoBehaviour {
             AttackR.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownBlockRed)
+        if (PlayerRedClean.CooldownBlockR)
         {
             BlockR.SetActive(false);
         }
@@ -39,7 +39,7 @@ public class ButtonDisableRB : MonoBehaviour {
             BlockR.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownWalkLRed)
+        if (PlayerRedClean.CooldownWalkLR)
         {
             LeftR.SetActive(false);
         }
@@ -48,7 +48,7 @@ public class ButtonDisableRB : MonoBehaviour {
             LeftR.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownWalkRRed)
+        if (PlayerRedClean.CooldownWalkRR)
         {
             RightR.SetActive(false);
         }
@@ -57,7 +57,7 @@ public class ButtonDisableRB : MonoBehaviour {
             RightR.SetActive(true);
         }
 
-        if (PlayerBluetooth.CooldownProjectRed)
+        if (ProjectileRedClean.CooldownProject)
         {
             ProjectileR.SetActive(false);
         }
@@ -67,7 +67,7 @@ public class ButtonDisableRB : MonoBehaviour {
         }
 
 
-        if (PlayerBluetooth.CooldownJumpRed)
+        if (PlayerRedClean.CooldownJumpR)
         {
             JumpR.SetActive(false);
         }

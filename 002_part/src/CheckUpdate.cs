@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Globalization;
 
-public class CheckUpdate : MonoBehaviour {
+public partial class CheckUpdate : MonoBehaviour {
 
 	
 	string latestVersionString;

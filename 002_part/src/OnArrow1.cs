@@ -15,18 +15,18 @@ public class OnArrow1 : MonoBehaviour
     {
         if (other.gameObject.tag == "Green")
         {
-            if (!PlayerBluetooth.Green_Block)
+            if (!PlayerGreenClean.CooldownBlockG)
             {
                 GameObject Damage = Instantiate(DamageParticle) as GameObject;
                 Destroy(Damage, 1f);
-                Damage.transform.position = PlayerBluetooth.posGreen - new Vector3(0, 0, -4);
-                PlayerBluetooth.Green_Health -= PlayerBluetooth.Green_Attack_Damage / 4;
+                Damage.transform.position = PlayerGreenClean.pos - new Vector3(0, 0, -4);
+                PlayerGreenClean.Green_Health -= PlayerGreenClean.Green_Attack_Damage / 4;
 
             }
 
-            if (PlayerBluetooth.Green_Block)
+            if (PlayerGreenClean.CooldownBlockG)
             {
-                PlayerBluetooth.Green_Health -= PlayerBluetooth.Red_Attack_Damage / 100;
+                PlayerGreenClean.Green_Health -= PlayerRedClean.Red_Attack_Damage / 100;
             }
 
         }

@@ -14,18 +14,18 @@ public class OnArrowG1 : MonoBehaviour {
     {
         if(other.gameObject.tag == "Red")
         {
-            if (!PlayerBluetooth.Red_Block)
+            if (!PlayerRedClean.CooldownBlockR)
             {
                 GameObject Damage = Instantiate(DamageParticle) as GameObject;
                 Destroy(Damage, 1f);
-                Damage.transform.position = PlayerBluetooth.posRed - new Vector3(0, 0, -4);
-                PlayerBluetooth.Red_Health -= PlayerBluetooth.Red_Attack_Damage / 2.3f;
+                Damage.transform.position = PlayerRedClean.posR - new Vector3(0, 0, -4);
+                PlayerRedClean.Red_Health -= PlayerRedClean.Red_Attack_Damage / 2.3f;
 
             }
 
-            if (PlayerBluetooth.Red_Block)
+            if (PlayerRedClean.CooldownBlockR)
             {
-                PlayerBluetooth.Red_Health -= PlayerBluetooth.Red_Attack_Damage / 100;
+                PlayerRedClean.Red_Health -= PlayerRedClean.Red_Attack_Damage / 100;
             }
         }
     }

@@ -38,6 +38,7 @@ public class PlayerGreenClean : MonoBehaviour
         HealingParticle = Resources.Load("Healing") as GameObject;
         DamageParticle = Resources.Load("Damage") as GameObject;
         leftG = true;
+        rightG = false;
         freeze = false;
         CooldownAttackG = false;
         Green_Mana = 100;

@@ -39,6 +39,7 @@ public class PlayerRedClean : MonoBehaviour
         HealingParticle = Resources.Load("Healing") as GameObject;
         DamageParticle = Resources.Load("Damage") as GameObject;
         rightR = true;
+        leftR = false;
         freeze = false;
         CooldownAttackR = false;
         Red_Mana = 100;
