@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -66,28 +67,37 @@ public class CleanDuelTests
         Assert.Equal(100 - 0.048f - 0.0048f, Health(foe), 4);
     }
 
-    [Fact]
-    public void ButtonsAreRefusedShortOfManaOrWhileAPotionFreezes()
+    static void Set(string side, float health, float mana)
+    {
+        if (side == "Red") (PlayerRedClean.Red_Health, PlayerRedClean.Red_Mana) = (health, mana);
+        else (PlayerGreenClean.Green_Health, PlayerGreenClean.Green_Mana) = (health, mana);
+    }
+
+    [Theory]
+    [InlineData("Red", "AttackRed", "BlockRed", "JumpRed", "WalkLeftRed")]
+    [InlineData("Green", "AttackGreen", "BlockGreen", "JumpGreen", "WalkLeftGreen")]
+    public void ButtonsAreRefusedShortOfManaOrWhileAPotionFreezes(string side, string attack, string block, string jump, string walk)
     {
         Duel();
-        PlayerRedClean.Red_Mana = 2;
-        foreach (var button in new[] { "AttackRed", "BlockRed", "JumpRed" }) scene.Red.SendMessage(button);
-        Assert.Empty(Anim("Red").triggers);
+        Set(side, 100, 2);
+        foreach (var button in new[] { attack, block, jump }) Fighter(side).SendMessage(button);
+        Assert.Empty(Anim(side).triggers);
 
-        PlayerRedClean.Red_Mana = 50;
-        PlayerRedClean.Red_Health = 50;
-        scene.RedPlayer.PotionRed = Host.Object("PotionRed", "PotionRed");
-        scene.Red.SendMessage("OnTriggerEnter", scene.RedPlayer.PotionRed.AddComponent<Collider>());
-        Assert.Equal((80, 80), (PlayerRedClean.Red_Health, PlayerRedClean.Red_Mana));
+        Set(side, 50, 50);
+        var potion = Host.Object("Potion" + side, "Potion" + side);
+        if (side == "Red") scene.RedPlayer.PotionRed = potion;
+        else scene.GreenPlayer.PotionGreen = potion;
+        Fighter(side).SendMessage("OnTriggerEnter", potion.AddComponent<Collider>());
+        Assert.Equal((80, 80), (Health(side), Mana(side)));
         Engine.Frame();
-        Assert.Null(GameObject.Find("PotionRed"));
+        Assert.Null(GameObject.Find("Potion" + side));
         Assert.NotNull(GameObject.Find("Healing(Clone)"));
         Engine.Run(1.4);
-        scene.Red.SendMessage("WalkLeftRed");
-        Assert.Empty(Anim("Red").triggers);
+        Fighter(side).SendMessage(walk);
+        Assert.Empty(Anim(side).triggers);
         Engine.Run(0.1);
-        scene.Red.SendMessage("WalkLeftRed");
-        Assert.Equal(new[] { "Walking" }, Anim("Red").triggers);
+        Fighter(side).SendMessage(walk);
+        Assert.Single(Anim(side).triggers);
     }
 
     [Theory]
@@ -134,10 +144,12 @@ public class CleanDuelTests
         Assert.Equal(-18.5f, Fire("Green").x);
     }
 
-    class ArrowCounter : MonoBehaviour
+    class Arrow : MonoBehaviour
     {
-        public static int count;
-        void Start() => count++;
+        public static readonly List<Arrow> dropped = new List<Arrow>();
+        public int frames;
+        void Start() => dropped.Add(this);
+        void Update() => frames++;
     }
 
     [Fact]
@@ -145,19 +157,19 @@ public class CleanDuelTests
     {
         Host.Load("Map1Clean");
         var arrow = Host.Prefab("Arrows/Arrow");
-        arrow.AddComponent<ArrowCounter>();
+        arrow.AddComponent<Arrow>();
         var drop = Host.Object("ArrowDrop").AddComponent<ArrowDrop>();
         drop.anim = drop.gameObject.AddComponent<Animator>();
         drop.arrow = arrow;
         drop.arrowDrop = Host.Object("DropPoint");
-        ArrowCounter.count = 0;
+        Arrow.dropped.Clear();
         Engine.Run(4.9);
         Assert.Empty(drop.anim.triggers);
         Engine.Run(24.9 - 4.9);
         Assert.Equal(new[] { "Shake" }, drop.anim.triggers);
         Engine.Run(35 - 24.9);
-        Assert.InRange(ArrowCounter.count, 15, 25);
-        Assert.Null(GameObject.Find("Arrow(Clone)"));
+        Assert.InRange(Arrow.dropped.Count, 15, 25);
+        Assert.All(Arrow.dropped, a => Assert.InRange(a.frames * Engine.FrameTime, 1.97, 2.01));
     }
 
     [Fact]

@@ -73,31 +73,38 @@ public class Duel2DTests
         Assert.Equal(100, Player1Controller.stamina);
     }
 
-    [Fact]
-    public void AttackHurtsTheTouchingFoeOnceACooldownUnlessItBlocks()
+    static float Health(MonoBehaviour player) => player is Player1Controller ? Player1Controller.health : Player2Controller.health;
+    static float Stamina(MonoBehaviour player) => player is Player1Controller ? Player1Controller.stamina : Player2Controller.stamina;
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AttackHurtsTheTouchingFoeOnceACooldownUnlessItBlocks(bool player1Attacks)
     {
         Duel();
-        p1.gameObject.SendMessage("OnTriggerStay2D", p2.GetComponent<Collider2D>());
-        p1.gameObject.SendMessage("Attack");
-        Assert.Equal(90, Player1Controller.stamina);
-        Assert.Equal(new[] { "Attack" }, p1.GetComponent<Animator>().triggers);
+        var (attacker, foe) = player1Attacks ? ((MonoBehaviour)p1, (MonoBehaviour)p2) : (p2, p1);
+        attacker.gameObject.SendMessage("OnTriggerStay2D", foe.GetComponent<Collider2D>());
+        attacker.gameObject.SendMessage("Attack");
+        Assert.Equal(90, Stamina(attacker));
+        Assert.Equal(new[] { "Attack" }, attacker.GetComponent<Animator>().triggers);
         Engine.Run(0.2);
-        Assert.Equal(100, Player2Controller.health);
+        Assert.Equal(100, Health(foe));
         Engine.Run(0.4);
-        Assert.InRange(Player2Controller.health, 100 - 16.01f, 100 - 10.99f);
+        Assert.InRange(Health(foe), 100 - 16.01f, 100 - 10.99f);
 
-        p1.gameObject.SendMessage("Attack");
-        Assert.Equal(90, Player1Controller.stamina);
+        attacker.gameObject.SendMessage("Attack");
+        Assert.Equal(90, Stamina(attacker));
         Engine.Run(0.3);
-        p2.gameObject.SendMessage("StartBlocking", true);
+        foe.gameObject.SendMessage("StartBlocking", true);
         Engine.Frame();
-        Assert.Equal(3, p2.speed);
-        Assert.True(Player2Controller.stamina < 100 && p2.GetComponent<Animator>().GetBool("Block"));
-        var health = Player2Controller.health;
-        p1.gameObject.SendMessage("Attack");
-        Assert.Equal(80, Player1Controller.stamina);
+        Assert.Equal(3, ((dynamic)foe).speed);
+        Assert.True(Stamina(foe) < 100 && foe.GetComponent<Animator>().GetBool("Block"));
+        var health = Health(foe);
+        attacker.gameObject.SendMessage("Attack");
+        Assert.Equal(80, Stamina(attacker));
         Engine.Run(0.6);
-        Assert.Equal(health, Player2Controller.health);
+        Assert.Equal(health, Health(foe));
+        foe.gameObject.SendMessage("StartBlocking", false);
     }
 
     [Fact]
@@ -144,7 +151,6 @@ public class Duel2DTests
         Duel();
         foreach (var (victim, spearClass) in new[] { ((MonoBehaviour)p2, typeof(ProjectilePlayer1)), (p1, typeof(ProjectilePlayer2)) })
         {
-            float Health() => victim is Player1Controller ? Player1Controller.health : Player2Controller.health;
             foreach (var blocking in new[] { false, true })
             {
                 victim.gameObject.SendMessage("StartBlocking", blocking);
@@ -152,11 +158,11 @@ public class Duel2DTests
                 dynamic hit = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(spearClass).Invoke(spear, null);
                 hit.damageParticles = Host.Prefab("Particles/Damage");
                 hit.ProjectileattackDamage = 10f;
-                var before = Health();
+                var before = Health(victim);
                 spear.SendMessage("OnTriggerEnter2D", victim.GetComponent<Collider2D>());
                 Engine.Run(0.5);
-                if (blocking) Assert.Equal(before, Health());
-                else Assert.InRange(Health(), before - 16.01f, before - 10.99f);
+                if (blocking) Assert.Equal(before, Health(victim));
+                else Assert.InRange(Health(victim), before - 16.01f, before - 10.99f);
                 victim.gameObject.SendMessage("StartBlocking", false);
             }
         }
