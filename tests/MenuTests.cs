@@ -19,10 +19,14 @@ public class MenuTests
         return check;
     }
 
-    [Fact]
-    public void CheckForUpdate_LatestVersionLoadsTheDuel()
+    [Theory]
+    [InlineData("5.06")]
+    [InlineData("4.0")]
+    [InlineData("randomText")]
+    [InlineData(null)]
+    public void CheckForUpdate_LatestOlderOrNoVersionLoadsTheDuel(string served)
     {
-        var check = UpdateScene("5.06");
+        var check = UpdateScene(served);
         Engine.Frame();
         Assert.False(check.UpdateButton.activeSelf);
         Engine.Frame();

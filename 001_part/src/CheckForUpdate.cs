@@ -28,9 +28,9 @@ public class CheckForUpdate : MonoBehaviour
         yield return www;
         this.latestVersionString = www.text;
         var latestVersionFloat = 3.1415927f;
-        latestVersionFloat = System.Single.Parse(this.latestVersionString, CultureInfo.InvariantCulture);
+        System.Single.TryParse(this.latestVersionString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out latestVersionFloat);
 
-        if (latestVersionFloat == this.thisVersionFloat)
+        if (latestVersionFloat <= this.thisVersionFloat)
         {
             Debug.Log("You have the latest version of the game");
             Application.LoadLevel("Map1Clean");
