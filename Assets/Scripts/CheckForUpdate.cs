@@ -27,8 +27,8 @@ public class CheckForUpdate : MonoBehaviour
         var www = new WWW(this.dropBoxLatestVersionTXT);
         yield return www;
         this.latestVersionString = www.text;
-        var latestVersionFloat = 3.1415927f;
-        System.Single.TryParse(this.latestVersionString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out latestVersionFloat);
+        float latestVersionFloat;
+        float.TryParse(this.latestVersionString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out latestVersionFloat);
 
         if (latestVersionFloat <= this.thisVersionFloat)
         {
