@@ -347,11 +347,11 @@ public class Player2Controller : MonoBehaviour {
 		yield return new WaitForSeconds (0.3f);
 
 
-		GameObject InsarrowDrop = (GameObject)Instantiate(damageParticles, new Vector3(Player1Controller.pos.x, Player1Controller.pos.y + 0.5f, 0), damageParticles.transform.rotation);
+		GameObject damageParticlesClone = (GameObject)Instantiate(damageParticles, new Vector3(Player1Controller.pos.x, Player1Controller.pos.y + 0.5f, 0), damageParticles.transform.rotation);
 		
-		Destroy(InsarrowDrop,2);
+		Destroy(damageParticlesClone,2);
 		
-		InsarrowDrop.transform.parent = GameObject.Find("Player1").transform;
+		damageParticlesClone.transform.parent = GameObject.Find("Player1").transform;
 	
 
 		for (int i = 0; i < 10; i++) {
