@@ -14,7 +14,6 @@ public class ButtonDisableRB : MonoBehaviour {
         BlockR.SetActive(true);
         RightR.SetActive(true);
         LeftR.SetActive(true);
-        RightR.SetActive(true);
         JumpR.SetActive(true);
         ProjectileR.SetActive(true);
 	}

@@ -277,7 +277,6 @@ public class PlayerGreenClean : MonoBehaviour
     {
         yield return new WaitForSeconds(0.8f);
         CooldownAttackG = false;
-        CooldownAttackG = false;
         CooldownBlockG = false;
     }
     IEnumerator WaitWalkRight()
